@@ -49,15 +49,23 @@ public class Rules : Play {
 		Put (Info.BlockColor.Red, 2, -2);
 		Assert.NotNull (Named ("Erase Edge Red(Clone)"));
 		Assert.True (BlockAt (-2, -2));
-		Do ("wait 1");
+		Erasing (true);
 		Assert.DoesNotContain (Enumerable.Range (-2, 5), x => BlockAt (x, -2));
 
 		Put (Info.BlockColor.Blue, -2, 1);
 		Put (Info.BlockColor.Yellow, -2, -1);
 		Assert.NotNull (Named ("Erase Center Yellow(Clone)"));
-		Do ("wait 1");
+		Erasing (false);
 		Assert.DoesNotContain (Enumerable.Range (-2, 5), y => BlockAt (-2, y));
 		Assert.True (BlockAt (-1, -1) && BlockAt (2, -1));
+	}
+
+	// the effects run along row -2 or column -2, one cell at a time, for a second
+	void Erasing (bool row) {
+		for (int frame = 0; frame < 30; frame++) {
+			Assert.All (NamedLike ("Erase"), effect => Assert.Equal (-1.92f, row ? effect.transform.position.y : effect.transform.position.x, 2));
+			Do ("wait 0.0333");
+		}
 	}
 
 	[Fact]
