@@ -60,10 +60,15 @@ public class Rules : Play {
 		Assert.True (BlockAt (-1, -1) && BlockAt (2, -1));
 	}
 
-	// the effects run along row -2 or column -2, one cell at a time, for a second
+	// for a second, each effect stands on the cell of row -2 or column -2 that it erases
 	void Erasing (bool row) {
 		for (int frame = 0; frame < 30; frame++) {
-			Assert.All (NamedLike ("Erase"), effect => Assert.Equal (-1.92f, row ? effect.transform.position.y : effect.transform.position.x, 2));
+			foreach (GameObject effect in NamedLike ("Erase")) {
+				Vector2 cell = effect.GetComponent<EraseEffectStats> ().GetNowPos ();
+				Assert.Equal (-2, row ? cell.y : cell.x);
+				Assert.Equal (cell.x * 0.96f, effect.transform.position.x, 2);
+				Assert.Equal (cell.y * 0.96f, effect.transform.position.y, 2);
+			}
 			Do ("wait 0.0333");
 		}
 	}
