@@ -2,6 +2,7 @@
 // only hold their values, a sound that starts is written as a line, and the rest does what
 // Dorrirex's scripts need of it.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine {
 
@@ -106,7 +107,7 @@ namespace UnityEngine {
 
 	public static class Physics2D {
 		public static Collider2D[] OverlapPointAll (Vector2 point) {
-			System.Collections.Generic.List<Collider2D> hits = new System.Collections.Generic.List<Collider2D> ();
+			List<Collider2D> hits = new List<Collider2D> ();
 			foreach (GameObject obj in Engine.Objects ()) {
 				foreach (Collider2D collider in obj.GetComponents<Collider2D> ()) {
 					Bounds box = collider.bounds;
