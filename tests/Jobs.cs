@@ -99,8 +99,7 @@ public class Jobs : Play {
 	public void AFullRowIsErasedScoresTenAndGivesBackALamp () {
 		Ready ();
 		Until (() => Life == 4);
-		Put (Info.BlockColor.Purple, -1, -2);
-		Put (Info.BlockColor.Red, 2, -2);
+		OneLine ();
 		Assert.Equal (10, Find<Manager> ().GetScore ());
 		Assert.Equal (1, Sounds ("erase 1"));
 		Assert.NotNull (Named ("+10(Clone)"));
@@ -180,8 +179,7 @@ public class Jobs : Play {
 	[Fact]
 	public void RetryStartsGameAfresh () {
 		Ready ();
-		Put (Info.BlockColor.Purple, -1, -2);
-		Put (Info.BlockColor.Red, 2, -2);
+		OneLine ();
 		UntilGameOver ();
 		Tap (RetryPoint);
 		Assert.Equal (1, Sounds ("retry"));

@@ -59,6 +59,12 @@ public abstract class Play {
 		Tap (Cell (x, y));
 	}
 
+	// row -2 filled, starting at its edge: 10 points, and a red block left at (2, -1)
+	protected void OneLine () {
+		Put (Info.BlockColor.Purple, -1, -2);
+		Put (Info.BlockColor.Red, 2, -2);
+	}
+
 	// rows -2 and -1 filled with one last piece: 30 points
 	protected void TwoLines () {
 		Put (Info.BlockColor.Purple, -1, -2);

@@ -45,8 +45,7 @@ public class Rules : Play {
 	[Fact]
 	public void TheEraseEffectsRemoveEveryClearedBlock () {
 		Ready ();
-		Put (Info.BlockColor.Purple, -1, -2);
-		Put (Info.BlockColor.Red, 2, -2);
+		OneLine ();
 		Assert.NotNull (Named ("Erase Edge Red(Clone)"));
 		Assert.True (BlockAt (-2, -2));
 		Erasing (true);
@@ -89,8 +88,7 @@ public class Rules : Play {
 	[Fact]
 	public void ASecondRoundBelowTheBestIsNoRecord () {
 		Ready ();
-		Put (Info.BlockColor.Purple, -1, -2);
-		Put (Info.BlockColor.Red, 2, -2);
+		OneLine ();
 		UntilGameOver ();
 		int best = Find<Manager> ().GetHighScore ();
 		Assert.True (best >= 10);
