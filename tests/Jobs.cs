@@ -122,6 +122,8 @@ public class Jobs : Play {
 		Assert.Equal (3, Sounds ("block vanish"));
 		Assert.Equal (3, NamedLike ("Smoke Black").Length);
 		Assert.Equal ("-3", Text ("TimeTextEffect"));
+		// 15 s, less about 10.8 s of play and the 3 s of the blocks
+		Assert.Equal ("2", Text ("Time"));
 	}
 
 	[Fact]

@@ -166,7 +166,7 @@ public class TimeRamp : MonoBehaviour {
                 if (time <=  0)
                 {
                     reduceLife();
-                    time = setDivideTime;
+                    time += setDivideTime;
 
                 }
 
