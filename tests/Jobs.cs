@@ -232,5 +232,7 @@ public class Jobs : Play {
 		Assert.Equal (Info.BlockColor.Green, field.GetColor (new Vector2 (0, 1)));
 		Assert.Equal (Info.BlockColor.Non, field.GetColor (new Vector2 (3, 0)));
 		Assert.True (Logged ("BlockColorChoicePosError"));
+		Until (() => !BlockAt (0, 1));
+		Assert.Equal (Info.BlockColor.Black, field.GetColor (new Vector2 (0, 1)));
 	}
 }

@@ -482,6 +482,9 @@ public class Field : MonoBehaviour {
 		Vector2 fildpos = new Vector2 (pos.x + 2.0f, pos.y + 2.0f);
 
 		if (fildpos.x >= 0 && fildpos.x < 5.0f && fildpos.y >= 0 && fildpos.y < 5.0f) {
+			if (fieldObj [(int)(fildpos.y), (int)(fildpos.x)] == null) {	//消えたブロックのマスは空き
+				fieldColor [(int)(fildpos.y), (int)(fildpos.x)] = Info.BlockColor.Non;
+			}
 			switch (fieldColor [(int)(fildpos.y), (int)(fildpos.x)]) {
 			case Info.BlockColor.Blue:
 				color = Info.BlockColor.Blue;
