@@ -40,6 +40,16 @@ public class Rules : Play {
 		Assert.Equal (1, Sounds ("erase 2"));
 		Assert.NotNull (Named ("+30(Clone)"));
 		Assert.Equal ("+6", Text ("TimeTextEffect"));
+
+		// each line's effects take its own blocks' colours: green at (2, -2), blue at (2, -1)
+		for (int frame = 0; frame < 30; frame++) {
+			foreach (GameObject effect in NamedLike ("Erase")) {
+				Vector2 cell = effect.GetComponent<EraseEffectStats> ().GetNowPos ();
+				if (cell.x == 2)
+					Assert.Contains (cell.y == -2 ? "Green" : "Blue", effect.name);
+			}
+			Do ("wait 0.0333");
+		}
 	}
 
 	[Fact]

@@ -287,6 +287,7 @@ public class Field : MonoBehaviour {
 
 		for (int i = 0; i < 5; i++) {
 			if (checkerW [i] == true) {
+				blackListW = new Info.BlockColor[5];
 				DeliteLineW (i, blackListW);
 				eraseCount++;
 				timeRamp.addTime ();
@@ -304,6 +305,7 @@ public class Field : MonoBehaviour {
 
 			}
 			if (checkerH [i] == true) {
+				blackListH = new Info.BlockColor[5];
 				DeliteLineH (i, blackListH);
 				eraseCount++;
 				timeRamp.addTime ();
