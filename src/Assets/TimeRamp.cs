@@ -107,7 +107,7 @@ public class TimeRamp : MonoBehaviour {
         for (int lampNum = 0; lampNum < rampLightObj.Length; lampNum++)
         {
             childRampObj = gameObject.transform.FindChild("Ramp " + lampNum).gameObject;
-            rampLightObj[lampNum] = (GameObject)Instantiate(LightColorBlue, childRampObj.transform.position, childRampObj.transform.rotation);
+            rampLightObj[lampNum] = Instantiate(LightColorBlue, childRampObj.transform.position, childRampObj.transform.rotation);
             rampLightObj[lampNum].transform.parent = childRampObj.transform;
         }
     }
@@ -360,7 +360,7 @@ public class TimeRamp : MonoBehaviour {
 
             GameObject light = SelectLightColor();
 
-            rampLightObj[life - 1] = (GameObject)Instantiate(light, childRampObj.transform.position, childRampObj.transform.rotation);
+            rampLightObj[life - 1] = Instantiate(light, childRampObj.transform.position, childRampObj.transform.rotation);
             rampLightObj[life - 1].transform.parent = childRampObj.transform;
             rampLightObj[life - 1].transform.localScale = childRampObj.transform.localScale;
 

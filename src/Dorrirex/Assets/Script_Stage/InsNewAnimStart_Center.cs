@@ -46,52 +46,52 @@ public class InsNewAnimStart_Center : MonoBehaviour {
 
 			SetColor (posR, "Contenue");
 			pos += transform.TransformDirection (Vector3.left) * 0.96f;
-			objR = Instantiate (targetContenue, pos, rotate) as GameObject;
+			objR = Instantiate (targetContenue, pos, rotate);
 			pos = transform.position;
 			SetColor (posL, "Contenue");
 			pos += transform.TransformDirection (Vector3.right) * 0.96f;
 			rotate = rotate * Quaternion.Euler (0, 0, 180);
-			objL = Instantiate (targetContenue, pos, rotate) as GameObject;
+			objL = Instantiate (targetContenue, pos, rotate);
 
 		}else if(stats.GetPattern () == "W"){//横向き
 			if (patternVector.x <= -1f) {
 				SetColor (posR, "End");
 				pos += transform.TransformDirection (Vector3.left) * 0.96f;
-				objR = Instantiate (targetEnd, pos, rotate) as GameObject;
+				objR = Instantiate (targetEnd, pos, rotate);
 				pos = transform.position;
 				SetColor (posL, "Contenue");
 				pos += transform.TransformDirection (Vector3.right) * 0.96f;
 				rotate = rotate * Quaternion.Euler (0, 0, 180);
-				objL = Instantiate (targetContenue, pos, rotate) as GameObject;
+				objL = Instantiate (targetContenue, pos, rotate);
 			} else if (patternVector.x >= 1f) {
 				SetColor (posR, "Contenue");
 				pos += transform.TransformDirection (Vector3.left) * 0.96f;
-				objR = Instantiate (targetContenue, pos, rotate) as GameObject;
+				objR = Instantiate (targetContenue, pos, rotate);
 				pos = transform.position;
 				SetColor (posL, "End");
 				pos += transform.TransformDirection (Vector3.right) * 0.96f;
 				rotate = rotate * Quaternion.Euler (0, 0, 180);
-				objL = Instantiate (targetEnd, pos, rotate) as GameObject;
+				objL = Instantiate (targetEnd, pos, rotate);
 			}
 		}else if(stats.GetPattern() == "H"){
 			if (patternVector.y <= -1f) {
 				SetColor (posR, "End");
 				pos += transform.TransformDirection (Vector3.left) * 0.96f;
-				objR = Instantiate (targetEnd, pos, rotate) as GameObject;
+				objR = Instantiate (targetEnd, pos, rotate);
 				pos = transform.position;
 				SetColor (posL, "Contenue");
 				pos += transform.TransformDirection (Vector3.right) * 0.96f;
 				rotate = rotate * Quaternion.Euler (0, 0, 180);
-				objL = Instantiate (targetContenue, pos, rotate) as GameObject;
+				objL = Instantiate (targetContenue, pos, rotate);
 			} else if (patternVector.y >= 1f) {
 				SetColor (posR, "Contenue");
 				pos += transform.TransformDirection (Vector3.left) * 0.96f;
-				objR = Instantiate (targetContenue, pos, rotate) as GameObject;
+				objR = Instantiate (targetContenue, pos, rotate);
 				pos = transform.position;
 				SetColor (posL, "End");
 				pos += transform.TransformDirection (Vector3.right) * 0.96f;
 				rotate = rotate * Quaternion.Euler (0, 0, 180);
-				objL = Instantiate (targetEnd, pos, rotate) as GameObject;
+				objL = Instantiate (targetEnd, pos, rotate);
 			}
 		}
 

@@ -29,13 +29,13 @@ public class InsNewAnimStart_Edge : MonoBehaviour {
 				rotate = rotate * Quaternion.Euler (0, 0, 180);
 				nextPos += new Vector2 (1, 0);
 				SetColor (nextPos, "W");
-				obj =  Instantiate (targetContenue, pos, rotate) as GameObject;
+				obj =  Instantiate (targetContenue, pos, rotate);
 				obj.GetComponent<EraseEffectStats> ().SetDirection ("R");
 			} else if (patternVector.x >= 2f) {
 				pos += transform.TransformDirection (Vector3.left) * 0.96f;
 				nextPos += new Vector2 (-1, 0);
 				SetColor (nextPos,"W");
-				obj = Instantiate (targetContenue, pos, rotate) as GameObject;
+				obj = Instantiate (targetContenue, pos, rotate);
 				obj.GetComponent<EraseEffectStats> ().SetDirection ("L");
 			}
 		}else if(stats.GetPattern() == "H"){//縦
@@ -44,13 +44,13 @@ public class InsNewAnimStart_Edge : MonoBehaviour {
 				rotate = rotate * Quaternion.Euler (0, 0, 180);
 				nextPos += new Vector2 (0, 1);
 				SetColor (nextPos, "H");
-				obj =  Instantiate (targetContenue, pos, rotate) as GameObject;
+				obj =  Instantiate (targetContenue, pos, rotate);
 				obj.GetComponent<EraseEffectStats> ().SetDirection ("R");
 			} else if (patternVector.y >= 2f) {
 				pos += transform.TransformDirection (Vector3.left) * 0.96f;
 				nextPos += new Vector2 (0, -1);
 				SetColor (nextPos, "H");
-				obj =  Instantiate (targetContenue, pos, rotate) as GameObject;
+				obj =  Instantiate (targetContenue, pos, rotate);
 				obj.GetComponent<EraseEffectStats> ().SetDirection ("L");
 			}
 		}
