@@ -213,12 +213,12 @@ public class Field : MonoBehaviour {
 			Quaternion tmp = Quaternion.Euler (0f, 0f, 90f);
 			gameEffect.S_Put (effectPosition,tmp);
 		} else if (subs [1].x == subs [2].x) {
-			Quaternion tmp = base.transform.rotation;
+			Quaternion tmp = transform.rotation;
 			gameEffect.S_Put (effectPosition,tmp);
 		} else {
 			if (subs [1].x >= 0 && subs [2].x >= 0) {
 				if (subs [1].y >= 0 && subs [2].y >= 0) {
-					Quaternion tmp = base.transform.rotation;
+					Quaternion tmp = transform.rotation;
 					gameEffect.K_Put (effectPosition,tmp);
 				} else {
 					Quaternion tmp = Quaternion.Euler (0f, 0f, 270f);

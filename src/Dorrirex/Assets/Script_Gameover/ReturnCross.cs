@@ -24,9 +24,9 @@ public class ReturnCross : MonoBehaviour {
 
 			if (scaleTime <= 0) {
 				if (revers) {
-					base.gameObject.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);
+					gameObject.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);
 				} else {
-					base.gameObject.transform.localScale = new Vector3 (0.8f, 0.8f, 1.0f);
+					gameObject.transform.localScale = new Vector3 (0.8f, 0.8f, 1.0f);
 				}
 				scaleTime = ScaleTime;
 				revers = !revers;

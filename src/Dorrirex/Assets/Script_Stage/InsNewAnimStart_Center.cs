@@ -178,7 +178,7 @@ public class InsNewAnimStart_Center : MonoBehaviour {
 		fieldObj = GameObject.FindWithTag("Field");
 		field = fieldObj.GetComponent<Field> ();
 
-		stats = base.gameObject.GetComponent<EraseEffectStats> ();
+		stats = gameObject.GetComponent<EraseEffectStats> ();
 		stats.SetNowPos (stats.GetStartPos ());
 	}
 	

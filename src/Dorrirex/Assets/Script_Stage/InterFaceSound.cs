@@ -68,7 +68,7 @@ public class InterFaceSound : MonoBehaviour {
 		//シーンが変わっても消さない
 		GameObject.DontDestroyOnLoad (this.gameObject);
 
-		AudioSource[] audios = base.gameObject.GetComponents<AudioSource> ();
+		AudioSource[] audios = gameObject.GetComponents<AudioSource> ();
 
 		tapTitleSound = audios [0];
 		tapBackToTitleSound = audios [1];
