@@ -95,15 +95,8 @@ public class TimeTextEffect : MonoBehaviour {
         addNum = 0;
         time = fadeTime;
 
-        float fadeAlfa;
-
         Color col = textM.color;
-
-
-            fadeAlfa = 0;
-
-      
-        col.a = fadeAlfa;
+        col.a = 0;
 
         textM.color = col;
     }

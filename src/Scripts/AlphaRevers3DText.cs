@@ -24,9 +24,7 @@ public class AlphaRevers3DText : MonoBehaviour {
 				revers = !revers;
 		}
 		Color renderColor = TmComp.color;
-		float alpha;
-		alpha = currentRemainTime / fadeTime;
-		renderColor.a = alpha;
+		renderColor.a = currentRemainTime / fadeTime;
 		TmComp.color = renderColor;
 	}
 }

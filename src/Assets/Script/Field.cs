@@ -210,28 +210,22 @@ public class Field : MonoBehaviour {
 			}
 		}
 		if (subs [1].y == subs [2].y) {
-			Quaternion tmp = Quaternion.Euler (0f, 0f, 90f);
-			gameEffect.S_Put (effectPosition,tmp);
+			gameEffect.S_Put (effectPosition, Quaternion.Euler (0f, 0f, 90f));
 		} else if (subs [1].x == subs [2].x) {
-			Quaternion tmp = transform.rotation;
-			gameEffect.S_Put (effectPosition,tmp);
+			gameEffect.S_Put (effectPosition, transform.rotation);
 		} else {
 			if (subs [1].x >= 0 && subs [2].x >= 0) {
 				if (subs [1].y >= 0 && subs [2].y >= 0) {
-					Quaternion tmp = transform.rotation;
-					gameEffect.K_Put (effectPosition,tmp);
+					gameEffect.K_Put (effectPosition, transform.rotation);
 				} else {
-					Quaternion tmp = Quaternion.Euler (0f, 0f, 270f);
-					gameEffect.K_Put (effectPosition,tmp);
+					gameEffect.K_Put (effectPosition, Quaternion.Euler (0f, 0f, 270f));
 				}
 			}
 			if (subs [1].x <= 0 && subs [2].x <= 0) {
 				if (subs [1].y >= 0 && subs [2].y >= 0) {
-					Quaternion tmp = Quaternion.Euler (0f, 0f, 90f);
-					gameEffect.K_Put (effectPosition,tmp);
+					gameEffect.K_Put (effectPosition, Quaternion.Euler (0f, 0f, 90f));
 				} else {
-					Quaternion tmp = Quaternion.Euler (0f, 0f, 180f);
-					gameEffect.K_Put (effectPosition,tmp);
+					gameEffect.K_Put (effectPosition, Quaternion.Euler (0f, 0f, 180f));
 				}
 			}
 		}
@@ -273,7 +267,6 @@ public class Field : MonoBehaviour {
 		int eraseCount = 0;
 
 		Vector3 effectPosition_new;
-		Quaternion effectPotation_new;
 
 		for (int i = 0; i < 5; i++) {
 			checkerW [i] = checkerH [i] = false;
@@ -300,8 +293,7 @@ public class Field : MonoBehaviour {
 						}
 					}
 				}
-				effectPotation_new = Quaternion.Euler (0.0f, 0.0f, 0.0f);
-				gameEffect.eraseLineEffect_W (effectPosition_new, effectPotation_new, blackListW);
+				gameEffect.eraseLineEffect_W (effectPosition_new, Quaternion.Euler (0.0f, 0.0f, 0.0f), blackListW);
 
 			}
 			if (checkerH [i] == true) {
@@ -318,8 +310,7 @@ public class Field : MonoBehaviour {
 						}
 					}
 				}
-				effectPotation_new = Quaternion.Euler (0.0f, 0.0f, 90.0f);
-				gameEffect.eraseLineEffect_H (effectPosition_new, effectPotation_new, blackListH);
+				gameEffect.eraseLineEffect_H (effectPosition_new, Quaternion.Euler (0.0f, 0.0f, 90.0f), blackListH);
 			}
 		}
 		switch (eraseCount) {
@@ -401,8 +392,8 @@ public class Field : MonoBehaviour {
 		Vector3 viewPosition;
 		GameObject parent = this.gameObject.transform.parent.gameObject;
 		viewPosition = new Vector3 (position.x, position.y, 1f);
-		viewPosition.x += sub.x * 0.96f * parent.transform.localScale.x;;
-		viewPosition.y += sub.y * 0.96f * parent.transform.localScale.y;;
+		viewPosition.x += sub.x * 0.96f * parent.transform.localScale.x;
+		viewPosition.y += sub.y * 0.96f * parent.transform.localScale.y;
 		return viewPosition;
 	}
 

@@ -13,7 +13,6 @@ public class FieldGuideLine : MonoBehaviour {
 	void OnAnimationFin(){
 		Animator animator = this.gameObject.GetComponent<Animator> ();
 		Destroy (animator);
-		animator = null;
 	}
 
 
@@ -33,10 +32,8 @@ public class FieldGuideLine : MonoBehaviour {
 			if (currentRemainTime <= 0f) {
 				Destroy (this.gameObject);
 			}
-			float alpha;
 			Color color = spRenderer.color;
-			alpha = currentRemainTime / fadeTime;
-			color.a = alpha;
+			color.a = currentRemainTime / fadeTime;
 			spRenderer.color = color;
 		}
 	}
