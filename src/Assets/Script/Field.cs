@@ -261,8 +261,8 @@ public class Field : MonoBehaviour {
 	private void CheckAndDelete(){
 		bool[] checkerW = new bool[5];
 		bool[] checkerH = new bool[5];
-		Info.BlockColor[] blackListW = new Info.BlockColor[5];
-		Info.BlockColor[] blackListH = new Info.BlockColor[5];
+		Info.BlockColor[] colorSetW = new Info.BlockColor[5];
+		Info.BlockColor[] colorSetH = new Info.BlockColor[5];
 
 		int eraseCount = 0;
 
@@ -280,8 +280,8 @@ public class Field : MonoBehaviour {
 
 		for (int i = 0; i < 5; i++) {
 			if (checkerW [i] == true) {
-				blackListW = new Info.BlockColor[5];
-				DeliteLineW (i, blackListW);
+				colorSetW = new Info.BlockColor[5];
+				DeliteLineW (i, colorSetW);
 				eraseCount++;
 				timeRamp.addTime ();
 				timeTextEffect.AddTimeTextEffect ();
@@ -293,12 +293,12 @@ public class Field : MonoBehaviour {
 						}
 					}
 				}
-				gameEffect.eraseLineEffect_W (effectPosition_new, Quaternion.Euler (0.0f, 0.0f, 0.0f), blackListW);
+				gameEffect.eraseLineEffect_W (effectPosition_new, Quaternion.Euler (0.0f, 0.0f, 0.0f), colorSetW);
 
 			}
 			if (checkerH [i] == true) {
-				blackListH = new Info.BlockColor[5];
-				DeliteLineH (i, blackListH);
+				colorSetH = new Info.BlockColor[5];
+				DeliteLineH (i, colorSetH);
 				eraseCount++;
 				timeRamp.addTime ();
 				timeTextEffect.AddTimeTextEffect ();
@@ -310,7 +310,7 @@ public class Field : MonoBehaviour {
 						}
 					}
 				}
-				gameEffect.eraseLineEffect_H (effectPosition_new, Quaternion.Euler (0.0f, 0.0f, 90.0f), blackListH);
+				gameEffect.eraseLineEffect_H (effectPosition_new, Quaternion.Euler (0.0f, 0.0f, 90.0f), colorSetH);
 			}
 		}
 		switch (eraseCount) {
@@ -341,26 +341,26 @@ public class Field : MonoBehaviour {
 
 	private bool CheckLineW(int y){
 		bool checker = false;
-		int vericalCount = 0;
+		int horizontalCount = 0;
 		for (int x = 0; x < 5; x++) {
 			if (fieldObj [y, x] != null) {
-				vericalCount += 1;
+				horizontalCount += 1;
 			}
 		}
-		if (vericalCount == 5) {
+		if (horizontalCount == 5) {
 			checker = true;
 		}
 		return checker;
 	}
 	private bool CheckLineH(int x){
 		bool checker = false;
-		int holizontalCount = 0;
+		int verticalCount = 0;
 		for (int y = 0; y < 5; y++) {
 			if (fieldObj [y, x] != null) {
-				holizontalCount += 1;
+				verticalCount += 1;
 			}
 		}
-		if (holizontalCount == 5) {
+		if (verticalCount == 5) {
 			checker = true;
 		}
 		return checker;

@@ -110,18 +110,18 @@ public class GameEffect : MonoBehaviour
     public void eraseLineEffect_W(Vector3 position, Quaternion rotation, Info.BlockColor[] set)
     {
         GameObject obj;
-        Vector2 tmp = field.GetPosition(position, fieldObj.GetComponent<BoxCollider2D>().bounds.extents);
+        Vector2 startPos = field.GetPosition(position, fieldObj.GetComponent<BoxCollider2D>().bounds.extents);
 
-        SetColor(tmp, set, "W");
+        SetColor(startPos, set, "W");
 
-        if(tmp.x >= -1 && tmp.x <=1)
+        if(startPos.x >= -1 && startPos.x <=1)
             obj = Instantiate(eraseLineStartCenterObj, position, rotation);
         else
             obj = Instantiate(eraseLineStartEdgeObj, position, rotation);
 
         obj.GetComponent<Animator>().speed = 2;
         EraseEffectStats obj_stats = obj.GetComponent<EraseEffectStats>();
-        obj_stats.SetStartPos(tmp);
+        obj_stats.SetStartPos(startPos);
         obj_stats.SetPattern("W");
         obj_stats.SetColorSet(set);
     }
@@ -130,18 +130,18 @@ public class GameEffect : MonoBehaviour
     public void eraseLineEffect_H(Vector3 position, Quaternion rotation, Info.BlockColor[] set)
     {
         GameObject obj;
-        Vector2 tmp = field.GetPosition(position, fieldObj.GetComponent<BoxCollider2D>().bounds.extents);
+        Vector2 startPos = field.GetPosition(position, fieldObj.GetComponent<BoxCollider2D>().bounds.extents);
 
-        SetColor(tmp, set, "H");
+        SetColor(startPos, set, "H");
 
-        if(tmp.y >= -1 && tmp.y<=1)
+        if(startPos.y >= -1 && startPos.y<=1)
             obj = Instantiate(eraseLineStartCenterObj, position, rotation);
         else
             obj = Instantiate(eraseLineStartEdgeObj, position, rotation);
 
         obj.GetComponent<Animator>().speed = 2;
         EraseEffectStats obj_stats = obj.GetComponent<EraseEffectStats>();
-        obj_stats.SetStartPos(tmp);
+        obj_stats.SetStartPos(startPos);
         obj_stats.SetPattern("H");
         obj_stats.SetColorSet(set);
     }

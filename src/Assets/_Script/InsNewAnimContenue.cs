@@ -88,12 +88,12 @@ public class InsNewAnimContenue : MonoBehaviour
         }
 
         //=== 新規エフェクトスクリプトへパラメタ受け渡し ===
-        EraseEffectStats tmp = obj.GetComponent<EraseEffectStats>();
-        tmp.SetNowPos(next);
-        tmp.SetStartPos(stats.GetStartPos());
-        tmp.SetPattern(stats.GetPattern());
-        tmp.SetDirection(stats.GetDirection());
-        tmp.SetColorSet(stats.GetColorSet());
+        EraseEffectStats nextStats = obj.GetComponent<EraseEffectStats>();
+        nextStats.SetNowPos(next);
+        nextStats.SetStartPos(stats.GetStartPos());
+        nextStats.SetPattern(stats.GetPattern());
+        nextStats.SetDirection(stats.GetDirection());
+        nextStats.SetColorSet(stats.GetColorSet());
     }
 
     private void SetColor(Vector2 pos, string type)
