@@ -54,7 +54,7 @@ public class TimeRamp : MonoBehaviour {
     private GameObject[] rampLightObj = new GameObject[5];
 
     /**
-     * getLiv
+     * GetLife
      */
     public int GetLife()
     {
@@ -186,7 +186,7 @@ public class TimeRamp : MonoBehaviour {
                         readyTime = setDivideReadyTime;
                     }
 
-                    if (life >= 5)
+                    if (life >= rampLightObj.Length)
                     {
                         //文字表示
                         hiObj.SetActive(true);
