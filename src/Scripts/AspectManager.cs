@@ -21,7 +21,7 @@ public class AspectManager : MonoBehaviour {
 	void Update () {
 		if(cam != null){
 			
-			float targetAspectRatio = (float)640 / (float)400;
+			float targetAspectRatio = 640f / 400f;
 			float currentAspectRatio = (float)Screen.height / (float)Screen.width;
 			
 			if(targetAspectRatio >currentAspectRatio){
