@@ -261,8 +261,6 @@ public class Field : MonoBehaviour {
 	private void CheckAndDelete(){
 		bool[] checkerW = new bool[5];
 		bool[] checkerH = new bool[5];
-		Info.BlockColor[] colorSetW = new Info.BlockColor[5];
-		Info.BlockColor[] colorSetH = new Info.BlockColor[5];
 
 		int eraseCount = 0;
 
@@ -280,7 +278,7 @@ public class Field : MonoBehaviour {
 
 		for (int i = 0; i < 5; i++) {
 			if (checkerW [i] == true) {
-				colorSetW = new Info.BlockColor[5];
+				Info.BlockColor[] colorSetW = new Info.BlockColor[5];
 				DeliteLineW (i, colorSetW);
 				eraseCount++;
 				timeRamp.addTime ();
@@ -297,7 +295,7 @@ public class Field : MonoBehaviour {
 
 			}
 			if (checkerH [i] == true) {
-				colorSetH = new Info.BlockColor[5];
+				Info.BlockColor[] colorSetH = new Info.BlockColor[5];
 				DeliteLineH (i, colorSetH);
 				eraseCount++;
 				timeRamp.addTime ();
